@@ -142,7 +142,7 @@ namespace AppMergeDev
             // A len of zero or less skips the loop and returns an empty string.
             int loopTo = len - 1;
             for (i = 0; i <= loopTo; i++)
-                tmp += Conversions.ToString(acceptablevalues[rand.Next(unchecked(acceptablevalues.Length) - 1)]);
+                tmp += Conversions.ToString(acceptablevalues[rand.Next(unchecked(acceptablevalues.Length))]);
             // Upper-casing is applied after generation, so upper only changes letters and keeps
             // the length.
             return Conversions.ToString(Interaction.IIf(upper, tmp.ToUpper(), tmp));
