@@ -84,6 +84,18 @@ namespace AppMergeDev.Tests
         }
 
         [Fact]
+        public void RunCmdRunsInCurrentFolderAndSetsFeedbackOnlyWhenWaiting()
+        {
+            bool feedback = false;
+            mod_fb.RunCMD("echo hi > out.txt", ref feedback, false, true);
+            Assert.True(feedback);
+            Assert.Equal("hi", File.ReadAllText(Path.Combine(dir, "out.txt")).Trim());
+            feedback = false;
+            mod_fb.RunCMD("true", ref feedback);
+            Assert.False(feedback);
+        }
+
+        [Fact]
         public void SaveFromResourceOverwritesAndIgnoresNonBytes()
         {
             string path = Touch("res.bin");
