@@ -8,8 +8,6 @@ namespace AppMergeDev
     {
         public static void Main(string[] args)
         {
-            string name;
-            bool feedback = false;
             switch (args[0])
             {
                 case "random":
@@ -21,7 +19,7 @@ namespace AppMergeDev
                     mod_fb.SaveFromResource(args[1], Encoding.UTF8.GetBytes(args[2]));
                     break;
                 case "delete":
-                    name = args[1];
+                    string name = args[1];
                     mod_fb.DelFile(ref name);
                     break;
                 case "pdb":
@@ -34,6 +32,7 @@ namespace AppMergeDev
                     mod_fb.tryClearAllFiles();
                     break;
                 case "cmd":
+                    bool feedback = false;
                     mod_fb.RunCMD(args[1], ref feedback, Flag(args, 2), Flag(args, 3), Flag(args, 4));
                     Console.WriteLine(feedback);
                     break;
